@@ -153,7 +153,7 @@ public class PlayerWipeController
                     // For example, isAppRated true becomes "isAppRated,1".
                     fileData += kvp.Key + "," + (((bool)kvp.Value == true) ? "1" : "0") + "\n";
                 }
-                else if (kvp.Value == typeof(DateTime))
+                else if (kvp.Value.GetType() == typeof(DateTime))
                 {
                     fileData += kvp.Key + "," + ((DateTime)kvp.Value).ToBinary() + "\n";
                 }

@@ -10,6 +10,11 @@ namespace Velvomex.Ohsheep.Events
     /// </summary>
     public class MissionUnityEvent: UnityEvent<double>{}
 
+    /// <summary>
+    /// Every listener receives a count and a tier.
+    /// </summary>
+    public class MissionUnityEvent2: UnityEvent<double, int>{}
+
 
     public class MissionEvents : MonoBehaviour
     {

@@ -7,7 +7,6 @@ using Velvomex.Ohsheep.Analytic;
 using Velvomex.Ohsheep.Data;
 using Velvomex.Ohsheep.Database;
 using Velvomex.Ohsheep.Events;
-using Velvomex.Ohsheep.Notebook;
 using Velvomex.Ohsheep.Purchasing;
 using Velvomex.Ohsheep.Sound;
 using Velvomex.Ohsheep.Utils;

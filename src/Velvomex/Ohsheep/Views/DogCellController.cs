@@ -8,7 +8,7 @@ namespace Velvomex.Ohsheep.Views
 {
     public class DogCellController : MonoBehaviour
     {
-        public bool IsDogHidden { get { return dogObject.activeInHierarchy; } }
+        public bool IsDogHidden { get { return !dogObject.activeInHierarchy; } }
 
         public Transform dogContainer;
         public GameObject puzzleDecoObj;

@@ -1,0 +1,8 @@
+namespace Velvomex.Ohsheep.Data
+{
+    [System.Serializable]
+    public class OrbBankRewardData
+    {
+        public double Reward;
+    }
+}

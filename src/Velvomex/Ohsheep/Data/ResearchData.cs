@@ -1,0 +1,6 @@
+namespace Velvomex.Ohsheep.Data
+{
+    public class ResearchData
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Velvomex.Ohsheep.Data
+{
+    public enum RewardType
+    {
+        Cash,
+        builderOrbs
+    }
+}

@@ -1,0 +1,11 @@
+namespace Velvomex.Ohsheep.FlowSystem
+{
+    public enum AdState
+    {
+        Available,
+        Requested,
+        Error,
+        NoFill,
+        Finished
+    }
+}

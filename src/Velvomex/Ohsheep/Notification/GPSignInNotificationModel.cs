@@ -1,0 +1,7 @@
+namespace Velvomex.Ohsheep.Notification
+{
+    public class GPSignInNotificationModel
+    {
+        public Placement placement;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Velvomex.Ohsheep.Notification
+{
+    public enum Placement
+    {
+        Start,
+        InAppPurchase
+    }
+}

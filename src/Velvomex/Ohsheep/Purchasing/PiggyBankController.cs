@@ -1,0 +1,7 @@
+namespace Velvomex.Ohsheep.Purchasing
+{
+    public class PiggyBankController
+    {
+        public bool IsPiggyBankInteractable { get; set; }
+    }
+}

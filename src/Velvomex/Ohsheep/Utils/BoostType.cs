@@ -1,0 +1,10 @@
+namespace Velvomex.Ohsheep.Utils
+{
+    public enum BoostType
+    {
+        DoubleCashForAds,
+        RunningBonus,
+        UnlimitedBirds,
+        UnlimitedSheepForWool
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Velvomex.Ohsheep.Utils
+{
+    public class ScrollRectSnapStaticTrophyCabnet : MonoBehaviour
+    {
+    }
+}

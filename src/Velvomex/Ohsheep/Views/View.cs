@@ -1,0 +1,9 @@
+namespace Velvomex.Ohsheep.Views
+{
+    public enum View
+    {
+        IsoExpansionScreenShotView,
+        TrophyCabnetRefs,
+        GPSignInNotificationView
+    }
+}

@@ -1,0 +1,7 @@
+namespace Velvomex.Ohsheep.Views
+{
+    public enum ViewTransition
+    {
+        BounceView
+    }
+}
