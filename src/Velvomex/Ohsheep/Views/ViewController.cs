@@ -26,9 +26,13 @@ namespace Velvomex.Ohsheep.Views
             get { return (openViews.Count > 0) ? openViews[openViews.Count - 1] : null; }
         }
 
+        /// <summary>
+        /// Views open without a transition and over the open ones, so only the view and its view
+        /// object are kept.
+        /// </summary>
         public static ViewModel GetViewModel(View view, ViewTransition transition, object viewObject, Action onViewClosed, bool keepPreviousView)
         {
-            return new ViewModel { view = view, transition = transition, viewObject = viewObject, onViewClosed = onViewClosed, keepPreviousView = keepPreviousView };
+            return new ViewModel { view = view, viewObject = viewObject };
         }
 
         /// <summary>
