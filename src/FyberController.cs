@@ -2,6 +2,7 @@ using Velvomex.Ohsheep.Analytic;
 using Velvomex.Ohsheep.FlowSystem;
 using Velvomex.Ohsheep.Game;
 using Velvomex.Ohsheep.Utils;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -124,6 +125,13 @@ public class FyberController : IAdNetwork
         {
             return;
         }
+        // A request within requestInterval of the last one waits out the rest of it, so a failing
+        // request is not asked again at once.
+        if (diff < requestInterval)
+        {
+            GameController.SharedInstance.StartCoroutine(RequestAfter(requestInterval - diff));
+            return;
+        }
         lastTimeRequested = Time.time;
         VideoAdState = AdState.Requested;
         FyberPlugin.RewardedVideoRequester
@@ -131,6 +139,17 @@ public class FyberController : IAdNetwork
             .NotifyUserOnCompletion(false)
             .Request();
         GameController.SharedInstance.DebugLog("RequestRewardBasedVideo");
+    }
+
+    private IEnumerator RequestAfter(float delay)
+    {
+        float requestedBefore = lastTimeRequested;
+        yield return new WaitForSeconds(delay);
+        // A request that went out while this one waited answers it too.
+        if (lastTimeRequested == requestedBefore)
+        {
+            RequestRewardBasedVideo();
+        }
     }
 
     public bool IsVideoAdAvailable()

@@ -3,6 +3,7 @@ using Velvomex.Ohsheep.Events;
 using Velvomex.Ohsheep.FlowSystem;
 using Velvomex.Ohsheep.Game;
 using Velvomex.Ohsheep.Utils;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -26,6 +27,7 @@ public class MopubRewardedVideoController : IAdNetwork
     private Dictionary<string, bool> adAvailableDict;
 
     private string mopubRewardedVideoAdUnitId = Configs.MopubRewardedVideoAdUnitIDPhone;
+    private float requestInterval = 10;
 
     internal MopubRewardedVideoController(cAdsManager adManager)
     {
@@ -82,9 +84,15 @@ public class MopubRewardedVideoController : IAdNetwork
         GameController.SharedInstance.CustomDebugLog("Mopub Rewarded : RewardedVideoFailedEvent: " + errorMsg);
         _videoAdState = AdState.Error;
         adAvailableDict[mopubRewardedVideoAdUnitId] = false;
-        // A failed load is requested again at once, with no delay between attempts.
-        RequestRewardBasedVideo();
+        // A failed load is requested again once requestInterval has passed, not at once.
+        GameController.SharedInstance.StartCoroutine(RequestAfterInterval());
         AnalyticsController.SendAdsBootupAnalytics("Failed To Load");
+    }
+
+    private IEnumerator RequestAfterInterval()
+    {
+        yield return new WaitForSeconds(requestInterval);
+        RequestRewardBasedVideo();
     }
 
     private void RewardedVideoShownEvent(string adUnitId)

@@ -2,6 +2,7 @@ using Velvomex.Ohsheep.Database;
 using Velvomex.Ohsheep.Utils;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -155,11 +156,11 @@ public class PlayerWipeController
                 }
                 else if (kvp.Value.GetType() == typeof(DateTime))
                 {
-                    fileData += kvp.Key + "," + ((DateTime)kvp.Value).ToBinary() + "\n";
+                    fileData += kvp.Key + "," + ((DateTime)kvp.Value).ToBinary().ToString(CultureInfo.InvariantCulture) + "\n";
                 }
                 else
                 {
-                    fileData += kvp.Key + "," + (kvp.Value) + "\n";
+                    fileData += kvp.Key + "," + Convert.ToString(kvp.Value, CultureInfo.InvariantCulture) + "\n";
                 }
             }
             // Any IO failure here propagates to the caller's catch, which keeps preferences
@@ -178,9 +179,8 @@ public class PlayerWipeController
         string[] lines = File.ReadAllLines(dictionaryFullName);
         foreach (string line in lines)
         {
-            string[] arr = line.Split(','); 
-            // A line counts only if it splits into exactly two parts. A value that contains a
-            // comma makes more parts, and that line is skipped.
+            string[] arr = line.Split(new char[] { ',' }, 2);
+            // Only the first comma ends the key, so a value that contains commas is kept whole.
             if (arr.Length == 2)
             {
                 // Add throws on a repeated key. The writer emits each key once because it reads

@@ -30,7 +30,11 @@ namespace Game.Tests
             MoPub.CloseEarly = false;
             fyber.RequestRewardBasedVideo();
             mopub.RequestRewardBasedVideo();
-            GameFixture.RunFrames(2);
+            // Fyber's request may wait out its interval first.
+            for (int frame = 0; frame < 400 && !(fyber.IsVideoAdAvailable() && mopub.IsVideoAdAvailable()); frame++)
+            {
+                GameFixture.RunFrames(1);
+            }
         }
 
         private static double Cash()
@@ -81,26 +85,35 @@ namespace Game.Tests
         {
             Fyber.NoFill = true;
             ads.ShowRewardedVideo(() => { });
-            GameFixture.RunFrames(3);
+            GameFixture.RunFrames(310);
             Fyber.NoFill = false;
-            GameFixture.RunFrames(2);
+            GameFixture.RunFrames(310);
             Assert.Equal(AdState.NoFill, fyber.GetVideoAdState());
             Assert.False(fyber.IsVideoAdAvailable());
 
+            // While requests fail, Fyber asks again once its ten-second interval has passed.
             Fyber.RequestFails = true;
-            fyber.RequestRewardBasedVideo();
-            GameFixture.RunFrames(2);
+            string failing = GameFixture.Capture(() =>
+            {
+                fyber.RequestRewardBasedVideo();
+                GameFixture.RunFrames(60);
+            });
+            Assert.Equal(2, failing.Split("FYB Failed To Load").Length);
             Assert.False(fyber.IsVideoAdAvailable());
             Fyber.RequestFails = false;
-            GameFixture.RunFrames(1);
+            GameFixture.RunFrames(300);
             Assert.True(fyber.IsVideoAdAvailable());
 
             MoPub.LoadError = "NO_FILL";
-            mopub.RequestRewardBasedVideo();
-            GameFixture.RunFrames(2);
+            failing = GameFixture.Capture(() =>
+            {
+                mopub.RequestRewardBasedVideo();
+                GameFixture.RunFrames(60);
+            });
+            Assert.Equal(2, failing.Split("status=Failed To Load").Length);
             Assert.False(mopub.IsVideoAdAvailable());
             MoPub.LoadError = null;
-            GameFixture.RunFrames(1);
+            GameFixture.RunFrames(300);
             Assert.True(mopub.IsVideoAdAvailable());
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Velvomex.Ohsheep.Database;
@@ -9,7 +10,7 @@ namespace Game.Tests
     [Collection("Game")]
     public class PlayerWipeTests
     {
-        private static readonly DateTime BoostTime = new DateTime(2026, 12, 1, 8, 30, 0, DateTimeKind.Utc);
+        private static readonly DateTime BoostTime = new DateTime(2026, 12, 1, 8, 30, 0, DateTimeKind.Local);
         private static readonly string BackUpFile = Path.Combine(Application.persistentDataPath, "playerStateData", "PersistentPlayerState.txt");
 
         private static void StoreProgress()
@@ -22,6 +23,7 @@ namespace Game.Tests
             DatabaseManager.SetTime("RunningBonusBoostTimePassedKey", BoostTime);
             DatabaseManager.SetBool("MissionAccomplishedIdKey3", true);
             DatabaseManager.SetDouble("MissionQuantityCollectedKey3", 42.5);
+            DatabaseManager.SetString("LiveOpsJsonData", "{\"event\":1,\"tier\":2}");
             DatabaseManager.SetString("UnlistedKey", "lost");
         }
 
@@ -33,6 +35,8 @@ namespace Game.Tests
             Assert.Equal(BoostTime, DatabaseManager.GetTime("RunningBonusBoostTimePassedKey", DateTime.MinValue));
             Assert.True(DatabaseManager.GetBool("MissionAccomplishedIdKey3", false));
             Assert.Equal(42.5, DatabaseManager.GetDouble("MissionQuantityCollectedKey3", 0.0));
+            Assert.Equal("{\"event\":1,\"tier\":2}", DatabaseManager.GetString("LiveOpsJsonData", null));
+            Assert.Equal(-1, DatabaseManager.GetInt("GpSignInNotificationShownLevelKey", 0));
             Assert.False(DatabaseManager.HasKey("UnlistedKey"));
             Assert.False(File.Exists(BackUpFile));
             Assert.True(PlayerWipeController.IsPlayerAlreadyWipedOut());
@@ -50,13 +54,23 @@ namespace Game.Tests
         [Fact]
         public void BackUpFileAloneRestoresTheProgress()
         {
-            StoreProgress();
-            PlayerWipeController.PlayerBackUpAndRestore();
-            // The file and the cleared preferences that a run stopped before restoring leaves.
-            PlayerWipeController.SaveBackUpToPersistantPath();
-            PlayerPrefs.DeleteAll();
-            PlayerWipeController.PlayerBackUpAndRestore();
-            AssertProgressRestored();
+            // A device set to Swedish writes decimal commas and a minus sign of its own.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("sv-SE");
+            try
+            {
+                StoreProgress();
+                PlayerWipeController.PlayerBackUpAndRestore();
+                // The file and the cleared preferences that a run stopped before restoring leaves.
+                PlayerWipeController.SaveBackUpToPersistantPath();
+                PlayerPrefs.DeleteAll();
+                PlayerWipeController.PlayerBackUpAndRestore();
+                AssertProgressRestored();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -35,7 +35,13 @@ namespace Velvomex.Ohsheep.Loading
             yield return null;
 
             PlayerWipeController.PlayerBackUpAndRestore();
+#if UNITY_ANDROID
             loadingImage.sprite = androidSplash;
+#elif UNITY_IOS
+            loadingImage.sprite = iOSSplash;
+#else
+            loadingImage.sprite = commonSplash;
+#endif
             //Clear progress bar
             slider.value = 0;
 
