@@ -42,6 +42,18 @@ namespace Game.Tests
             return DatabaseManager.GetDouble("TotalCash", 0.0);
         }
 
+        /// <summary>
+        /// What a request and the two seconds after it printed.
+        /// </summary>
+        private static string RequestForTwoSeconds(IAdNetwork network)
+        {
+            return GameFixture.Capture(() =>
+            {
+                network.RequestRewardBasedVideo();
+                GameFixture.RunFrames(60);
+            });
+        }
+
         [Fact]
         public void WatchedVideoPaysOnceThroughEachNetwork()
         {
@@ -93,24 +105,14 @@ namespace Game.Tests
 
             // While requests fail, Fyber asks again once its ten-second interval has passed.
             Fyber.RequestFails = true;
-            string failing = GameFixture.Capture(() =>
-            {
-                fyber.RequestRewardBasedVideo();
-                GameFixture.RunFrames(60);
-            });
-            Assert.Equal(2, failing.Split("FYB Failed To Load").Length);
+            Assert.Equal(2, RequestForTwoSeconds(fyber).Split("FYB Failed To Load").Length);
             Assert.False(fyber.IsVideoAdAvailable());
             Fyber.RequestFails = false;
             GameFixture.RunFrames(300);
             Assert.True(fyber.IsVideoAdAvailable());
 
             MoPub.LoadError = "NO_FILL";
-            failing = GameFixture.Capture(() =>
-            {
-                mopub.RequestRewardBasedVideo();
-                GameFixture.RunFrames(60);
-            });
-            Assert.Equal(2, failing.Split("status=Failed To Load").Length);
+            Assert.Equal(2, RequestForTwoSeconds(mopub).Split("status=Failed To Load").Length);
             Assert.False(mopub.IsVideoAdAvailable());
             MoPub.LoadError = null;
             GameFixture.RunFrames(300);
