@@ -76,14 +76,14 @@ namespace Velvomex.Ohsheep.Game
 
             if (viralityConfigMap.ContainsKey("SS_ShareRewardPercent"))
             {
-                screenShotReward = (float)Utility.toFloat(viralityConfigMap["SS_ShareRewardPercent"]);
+                screenShotReward = Utility.toFloat(viralityConfigMap["SS_ShareRewardPercent"]);
             }
             SetRewardPercentage(screenShotReward);
 
             double prestigeReward = 0;
             if (viralityConfigMap.ContainsKey("SS_PrestigeShareReward"))
             {
-                prestigeReward = (double)Utility.toDouble(viralityConfigMap["SS_PrestigeShareReward"]);
+                prestigeReward = Utility.toDouble(viralityConfigMap["SS_PrestigeShareReward"]);
             }
             SetPrestigeReward(prestigeReward);
 

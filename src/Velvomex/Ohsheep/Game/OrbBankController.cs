@@ -184,7 +184,7 @@ namespace Velvomex.Ohsheep.Game
 
 				// For example, if level 5 is defined at 12, the factor is 10 and the level is 8,
 				// the result is 12 + 3 * 10 = 42.
-				orbBankLevelPercentReward = maxDefinedLevelPercentage + (float) (x * incrementFactor);
+				orbBankLevelPercentReward = maxDefinedLevelPercentage + x * incrementFactor;
 			}
 
 			return (int) orbBankLevelPercentReward;
