@@ -17,7 +17,7 @@ public class FyberController : IAdNetwork
     internal bool showingAds;
     private AdState _videoAdState;
 
-    private float diff = 0;
+    private float timeSinceLastRequest = 0;
 
     private string fyberAppId = Configs.FyberAppID;
     private string fyberSecurityToken = Configs.FyberSecurityToken;
@@ -70,19 +70,19 @@ public class FyberController : IAdNetwork
         GameController.SharedInstance.DebugLog(string.Format("FyberCallback_AdFinished : {0}, {1}, {2}", result.AdFormat, result.Status, result.Message));
     }
 
-    private void FyberCallback_RequestFail(FyberPlugin.RequestError obj)
+    private void FyberCallback_RequestFail(FyberPlugin.RequestError error)
     {
         VideoAdState = AdState.Error;
         RequestRewardBasedVideo();
-        GameController.SharedInstance.DebugLog("FyberCallback_RequestFail : " + obj.Description);
+        GameController.SharedInstance.DebugLog("FyberCallback_RequestFail : " + error.Description);
         AnalyticsController.SendAdsBootupAnalytics("FYB Failed To Load");
     }
 
-    private void FyberCallback_AdNotAvailable(FyberPlugin.AdFormat obj)
+    private void FyberCallback_AdNotAvailable(FyberPlugin.AdFormat adFormat)
     {
         // Unlike RequestFail, a no-fill result does not request again.
         VideoAdState = AdState.NoFill;
-        GameController.SharedInstance.DebugLog("FyberCallback_AdNotAvailable : " + obj);
+        GameController.SharedInstance.DebugLog("FyberCallback_AdNotAvailable : " + adFormat);
         AnalyticsController.SendAdsBootupAnalytics("FYB AdNotAvailable");
     }
 
@@ -118,7 +118,7 @@ public class FyberController : IAdNetwork
 
     public void RequestRewardBasedVideo()
     {
-        diff = Time.time - lastTimeRequested;
+        timeSinceLastRequest = Time.time - lastTimeRequested;
         // While an ad is held, no request is made and neither the state nor lastTimeRequested
         // changes.
         if (IsVideoAdAvailable())
@@ -127,9 +127,9 @@ public class FyberController : IAdNetwork
         }
         // A request within requestInterval of the last one waits out the rest of it, so a failing
         // request is not asked again at once.
-        if (diff < requestInterval)
+        if (timeSinceLastRequest < requestInterval)
         {
-            GameController.SharedInstance.StartCoroutine(RequestAfter(requestInterval - diff));
+            GameController.SharedInstance.StartCoroutine(RequestAfter(requestInterval - timeSinceLastRequest));
             return;
         }
         lastTimeRequested = Time.time;
@@ -186,9 +186,9 @@ public class FyberController : IAdNetwork
     internal class RewardedVideoAdCallback : FyberPlugin.AdCallback
     {
         private FyberController fyberController;
-        public RewardedVideoAdCallback(FyberController fybrController)
+        public RewardedVideoAdCallback(FyberController controller)
         {
-            fyberController = fybrController;
+            fyberController = controller;
         }
         public void OnAdStarted(FyberPlugin.Ad ad)
         {

@@ -138,7 +138,7 @@ public class MopubRewardedVideoController : IAdNetwork
     /// <summary>
     /// This only sets a flag; RewardedVideoCloseEvent pays the reward after the ad is dismissed.
     /// </summary>
-    private void RewardedVideoRecieveReward(MoPubManager.RewardedVideoData json)
+    private void RewardedVideoRecieveReward(MoPubManager.RewardedVideoData rewardedVideoData)
     {
         // Handle Received Reward
         giveReward = true;

@@ -179,13 +179,13 @@ public class PlayerWipeController
         string[] lines = File.ReadAllLines(dictionaryFullName);
         foreach (string line in lines)
         {
-            string[] arr = line.Split(new char[] { ',' }, 2);
+            string[] keyAndValue = line.Split(new char[] { ',' }, 2);
             // Only the first comma ends the key, so a value that contains commas is kept whole.
-            if (arr.Length == 2)
+            if (keyAndValue.Length == 2)
             {
                 // Add throws on a repeated key. The writer emits each key once because it reads
                 // them from a dictionary.
-                playerState.Add(arr[0], arr[1]);
+                playerState.Add(keyAndValue[0], keyAndValue[1]);
             }
         }
     }

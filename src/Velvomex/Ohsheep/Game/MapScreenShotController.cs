@@ -156,11 +156,11 @@ namespace Velvomex.Ohsheep.Game
                 SoundController.PlayRewardCollectionSound();
             }
 
-            // send alalytics
-            int currentWoolLevel = GameController.SharedInstance.levelProgressionController.GetPreviousWoolLevel();
+            // send analytics
+            int previousWoolLevel = GameController.SharedInstance.levelProgressionController.GetPreviousWoolLevel();
             // Engagement is logged on every call, with the previous wool level rather than the
             // current one.
-            AnalyticsController.SendShareUIEngagementAnalytics(currentWoolLevel);
+            AnalyticsController.SendShareUIEngagementAnalytics(previousWoolLevel);
         }
 
         public void FireScreenShotNotification()

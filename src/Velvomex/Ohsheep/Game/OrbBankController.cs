@@ -180,11 +180,11 @@ namespace Velvomex.Ohsheep.Game
 			{
 				int maxDefinedLevel = LevelDataDict.Keys.Max();
 				float maxDefinedLevelPercentage = LevelDataDict[maxDefinedLevel].rewardPercentage;
-				int x = level - maxDefinedLevel;
+				int levelsAboveMaxDefined = level - maxDefinedLevel;
 
 				// For example, if level 5 is defined at 12, the factor is 10 and the level is 8,
 				// the result is 12 + 3 * 10 = 42.
-				orbBankLevelPercentReward = maxDefinedLevelPercentage + x * incrementFactor;
+				orbBankLevelPercentReward = maxDefinedLevelPercentage + levelsAboveMaxDefined * incrementFactor;
 			}
 
 			return (int) orbBankLevelPercentReward;
@@ -197,14 +197,14 @@ namespace Velvomex.Ohsheep.Game
 
         public Dictionary<string, string> GetUserState()
         {
-            Dictionary<string, string> params_ = new Dictionary<string, string>();
+            Dictionary<string, string> userState = new Dictionary<string, string>();
 
             // ToString and the Parse calls in SetServerState both use the current culture, so a
             // round trip needs the same culture.
-            params_["OrbBank_Count"] = orbBank.ToString();
-            params_["OrbBank_Level"] = orbBankLevel.ToString();
+            userState["OrbBank_Count"] = orbBank.ToString();
+            userState["OrbBank_Level"] = orbBankLevel.ToString();
 
-            return params_;
+            return userState;
         }
 
         /// <summary>
