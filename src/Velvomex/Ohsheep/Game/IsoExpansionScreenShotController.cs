@@ -138,8 +138,6 @@ namespace Velvomex.Ohsheep.Game
                 GameController.SharedInstance.viewController.rewardViewController.AnimateReward(RewardValue, RewardType.Cash);
                 SoundController.PlayRewardCollectionSound();
             }
-
-            int currentWoolLevel = GameController.SharedInstance.levelProgressionController.GetPreviousWoolLevel();
         }
 
         public void FireScreenShotNotification()

@@ -134,8 +134,7 @@ namespace Velvomex.Ohsheep.Game
         /// </summary>
         public double GiveOrbCrackReward()
         {
-            int diceRoll = 0;
-            double reward = orbBank + diceRoll;
+            double reward = orbBank;
             GameController.SharedInstance.currencyController.AddReward(RewardType.builderOrbs, reward);
             OnOrbBankCrackSuccess();
             return reward;
@@ -215,15 +214,13 @@ namespace Velvomex.Ohsheep.Game
         {
             if (updatedState.ContainsKey("OrbBank_Count"))
             {
-                string OrbBankCountString = updatedState["OrbBank_Count"];
-                double orbCount = Double.Parse(OrbBankCountString);
+                double orbCount = Double.Parse(updatedState["OrbBank_Count"]);
                 DatabaseManager.SetDouble("totalOrbs", orbCount);
             }
 
             if (updatedState.ContainsKey("OrbBank_Level"))
             {
-                string OrbBankLevelString = updatedState["OrbBank_Level"];
-                int orbLevel = Int32.Parse(OrbBankLevelString);
+                int orbLevel = Int32.Parse(updatedState["OrbBank_Level"]);
                 DatabaseManager.SetInt("orbBankLevel", orbLevel);
             }
         }
